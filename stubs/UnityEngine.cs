@@ -149,7 +149,7 @@ namespace UnityEngine {
 	}
 
 	public class SpriteRenderer : Component {
-		public Color color = new Color(1, 1, 1, 1);
+		public Color color;
 	}
 
 	public struct Vector2 {
