@@ -142,7 +142,7 @@ public class CupScript : MonoBehaviour {
 				pointMesh.color = tempcol;
 				// Restarting the timer keeps startfade false for another second after the latest
 				// catch.
-				StopCoroutine (TempPointFade ());
+				StopAllCoroutines ();
 				StartCoroutine (TempPointFade ());
             } 
 			else if (other.GetComponent<SpriteRenderer>().color == new Color32(154, 216, 36, 255)) {
@@ -153,7 +153,7 @@ public class CupScript : MonoBehaviour {
 				tempScore +=  2*multiplier;
 				pointMesh.text = tempScore.ToString() + "+";
 				pointMesh.color = tempcol;
-				StopCoroutine (TempPointFade ());
+				StopAllCoroutines ();
 				StartCoroutine (TempPointFade ());
             } 
 			else if (other.GetComponent<SpriteRenderer>().color == new Color32(238, 119, 11, 255)) {
@@ -164,7 +164,7 @@ public class CupScript : MonoBehaviour {
 				tempScore +=  3*multiplier;
 				pointMesh.text = tempScore.ToString() + "+";
 				pointMesh.color = tempcol;
-				StopCoroutine (TempPointFade ());
+				StopAllCoroutines ();
 				StartCoroutine (TempPointFade ());
             } 
 			else if (other.GetComponent<SpriteRenderer>().color == new Color32(0, 178, 255, 255)) {
@@ -175,7 +175,7 @@ public class CupScript : MonoBehaviour {
 				tempScore +=  4*multiplier;
 				pointMesh.text = tempScore.ToString() + "+";
 				pointMesh.color = tempcol;
-				StopCoroutine (TempPointFade ());
+				StopAllCoroutines ();
 				StartCoroutine (TempPointFade ());
             } 
 			else if (other.GetComponent<SpriteRenderer>().color == new Color32(223, 66, 149, 255)) {
@@ -186,7 +186,7 @@ public class CupScript : MonoBehaviour {
 				tempScore +=  5*multiplier;
 				pointMesh.text = tempScore.ToString() + "+";
 				pointMesh.color = tempcol;
-				StopCoroutine (TempPointFade ());
+				StopAllCoroutines ();
 				StartCoroutine (TempPointFade ());
             } 
 			else if (other.GetComponent<SpriteRenderer>().color == new Color32(0, 160, 0, 255)) {
@@ -197,7 +197,7 @@ public class CupScript : MonoBehaviour {
 				tempScore +=  6*multiplier;
 				pointMesh.text = tempScore.ToString() + "+";
 				pointMesh.color = tempcol;
-				StopCoroutine (TempPointFade ());
+				StopAllCoroutines ();
 				StartCoroutine (TempPointFade ());
             } 
 			else if (other.GetComponent<SpriteRenderer>().color == new Color32(32, 181, 188, 255)) {
@@ -208,7 +208,7 @@ public class CupScript : MonoBehaviour {
 				tempScore +=  7*multiplier;
 				pointMesh.text = tempScore.ToString() + "+";
 				pointMesh.color = tempcol;
-				StopCoroutine (TempPointFade ());
+				StopAllCoroutines ();
 				StartCoroutine (TempPointFade ());
             } 
 			else if (other.GetComponent<SpriteRenderer>().color == new Color32(248, 177, 239, 255)) {
@@ -219,7 +219,7 @@ public class CupScript : MonoBehaviour {
 				tempScore +=  8*multiplier;
 				pointMesh.text = tempScore.ToString() + "+";
 				pointMesh.color = tempcol;
-				StopCoroutine (TempPointFade ());
+				StopAllCoroutines ();
 				StartCoroutine (TempPointFade ());
             } 
 			else if (other.GetComponent<SpriteRenderer>().color == new Color32(33, 221, 135, 255)) {
@@ -230,7 +230,7 @@ public class CupScript : MonoBehaviour {
 				tempScore +=  9*multiplier;
 				pointMesh.text = tempScore.ToString() + "+";
 				pointMesh.color = tempcol;
-				StopCoroutine (TempPointFade ());
+				StopAllCoroutines ();
 				StartCoroutine (TempPointFade ());
             } 
 			else if (other.GetComponent<SpriteRenderer>().color == new Color32(255, 186, 0, 255)) {
@@ -241,7 +241,7 @@ public class CupScript : MonoBehaviour {
 				tempScore +=  10*multiplier;
 				pointMesh.text = tempScore.ToString() + "+";
 				pointMesh.color = tempcol;
-				StopCoroutine (TempPointFade ());
+				StopAllCoroutines ();
 				StartCoroutine (TempPointFade ());
             } 
 			else if (other.GetComponent<SpriteRenderer>().color == new Color32(39, 117, 253, 255)) {
@@ -252,7 +252,7 @@ public class CupScript : MonoBehaviour {
 				tempScore +=  11*multiplier;
 				pointMesh.text = tempScore.ToString() + "+";
 				pointMesh.color = tempcol;
-				StopCoroutine (TempPointFade ());
+				StopAllCoroutines ();
 				StartCoroutine (TempPointFade ());
             } 
 			else if (other.GetComponent<SpriteRenderer>().color == new Color32(147, 47, 255, 255)) {
@@ -263,7 +263,7 @@ public class CupScript : MonoBehaviour {
 				tempScore +=  12*multiplier;
 				pointMesh.text = tempScore.ToString() + "+";
 				pointMesh.color = tempcol;
-				StopCoroutine (TempPointFade ());
+				StopAllCoroutines ();
 				StartCoroutine (TempPointFade ());
             } 
 			else if (other.GetComponent<SpriteRenderer>().color == new Color32(221, 67, 52, 255)) {
@@ -274,7 +274,7 @@ public class CupScript : MonoBehaviour {
 				tempScore +=  13*multiplier;
 				pointMesh.text = tempScore.ToString() + "+";
 				pointMesh.color = tempcol;
-				StopCoroutine (TempPointFade ());
+				StopAllCoroutines ();
 				StartCoroutine (TempPointFade ());
             } 
             else if (other.GetComponent<SpriteRenderer>().color == new Color32(255, 255, 255, 255))
@@ -286,7 +286,7 @@ public class CupScript : MonoBehaviour {
 				tempScore +=  14*multiplier;
 				pointMesh.text = tempScore.ToString() + "+";
 				pointMesh.color = tempcol;
-				StopCoroutine (TempPointFade ());
+				StopAllCoroutines ();
 				StartCoroutine (TempPointFade ());
             }
             else if (other.GetComponent<SpriteRenderer>().color == new Color32(255, 215,0, 255))
@@ -298,7 +298,7 @@ public class CupScript : MonoBehaviour {
 				tempScore +=  15*multiplier;
 				pointMesh.text = tempScore.ToString() + "+";
 				pointMesh.color = tempcol;
-				StopCoroutine (TempPointFade ());
+				StopAllCoroutines ();
 				StartCoroutine (TempPointFade ());
             }
         }

@@ -68,9 +68,9 @@ namespace UnityEngine {
 			Resume(routine);
 		}
 
-		//Stops the running coroutines made by the same iterator method as routine
-		public void StopCoroutine(IEnumerator routine) {
-			coroutines.RemoveAll(c => c.Key.GetType() == routine.GetType());
+		//Stops every coroutine running on this behaviour
+		public void StopAllCoroutines() {
+			coroutines.Clear();
 		}
 
 		void Resume(IEnumerator routine) {
