@@ -325,9 +325,9 @@ public class CupScript : MonoBehaviour {
         GetComponent<Rigidbody2D>().velocity = Vector2.left * speed;
     }
 	//Changes the multiplier while playing
-	void ChangeMultiplier(ObscuredInt multiplier1){
+	void ChangeMultiplier(ObscuredInt newMultiplier){
 		// Only later catches use the new value. Points already added to tempScore and the score
 		// stay as they are.
-		multiplier = multiplier1;
+		multiplier = newMultiplier;
 	}
 }
