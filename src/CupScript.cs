@@ -17,7 +17,7 @@ public class CupScript : MonoBehaviour {
 	GameController gameController; //Game controller to access some integers
 	float aplhacolor;
 	bool startfade; //Text color start fade out
-	int sounds; //sound counter
+	int sounds; //sound setting, 0 plays sounds
 	bool onlyOnce; //Boolean for the sounds not to happen too much times at once
 	Color32 color; //Color of the cup
     Color32 tempcol; //Stocks the color of the text not to edit starting color in inspector
